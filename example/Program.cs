@@ -24,7 +24,8 @@ public static class Program
         (satellite.fixedup, satellite.brokedown) = (new(), new());
         Body("home", 0, -8);
         Body("wall", -12, 0);
-        var spawner = Body("Untagged", 12, 0).AddComponent<astroidspawn>();
+        var spawner = new GameObject().AddComponent<astroidspawn>();
+        spawner.transform.position = new Vector3(12, 0, 0);
         spawner.astriodspawnpoint = spawner.transform;
         spawner.bouramaketime = 2;
         spawner.astroid = new GameObject("astroid", false);
