@@ -13,10 +13,9 @@ namespace UnityEngine
     {
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
-            var copy = new GameObject(original.tag, false);
+            var copy = new GameObject(original.tag);
             (copy.transform.position, copy.transform.rotation) = (position, rotation);
             foreach (var part in original.parts.Skip(1)) part.CopyTo(copy);
-            Engine.scene.Add(copy);
             Engine.Call(copy, "Awake");
             return copy;
         }
@@ -117,8 +116,8 @@ namespace UnityEngine
             keys = pressed;
             frame++;
             var live = scene.Where(g => g.activeSelf).SelectMany(g => g.parts.OfType<MonoBehaviour>()).ToArray();
-            foreach (var b in live.Where(b => !b.started && Alive(b))) { b.started = true; Call(b, "Start"); }
-            foreach (var b in live.Where(Alive)) Call(b, "Update");
+            foreach (var b in live.Where(b => !b.started)) { b.started = true; Call(b, "Start"); }
+            foreach (var b in live) Call(b, "Update");
             foreach (var r in routines.Where(r => frame >= r.wake || !Alive(r.owner)).ToArray())
             {
                 routines.Remove(r);
