@@ -107,8 +107,6 @@ public class playercont : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D hit)
     {
-        GameObject hitObject = hit.gameObject;
-
         // The next build index loads only after the package is delivered, because the satellite
         // hit sets gohome.
         if(hit.gameObject.tag == "home" && gohome)
