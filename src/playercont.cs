@@ -33,7 +33,7 @@ public class playercont : MonoBehaviour
         // Each one scales speed by 0.95 after 0.4 s.
         if (movinspeed >= 0)
         {
-            StartCoroutine(movinstop1());
+            StartCoroutine(movinstop());
         }
 
         if (Input.GetKeyDown("up"))
@@ -77,7 +77,7 @@ public class playercont : MonoBehaviour
 
     }
 
-    IEnumerator movinstop1()
+    IEnumerator movinstop()
     {
         yield return new WaitForSeconds(0.4f);
        
