@@ -10,7 +10,7 @@ public class astroidspawn : MonoBehaviour
     public GameObject astroid;
 
     public bool creatin;
-    public bool otherbool;
+    public bool canspawn;
 
  
     public float bouramaketime;
@@ -19,20 +19,20 @@ public class astroidspawn : MonoBehaviour
     void Start()
     {
         creatin = true;
-        otherbool = true;
+        canspawn = true;
     }
 
     
     void Update()
     {
 
-        // otherbool gates spawning: one asteroid is made, then no more until boutamake sets it
+        // One asteroid is made, then no more until boutamake sets canspawn
         // back after bouramaketime seconds.
-        if (otherbool)
+        if (canspawn)
         {
             creat();
             StartCoroutine(boutamake());
-            otherbool = false;
+            canspawn = false;
         }
         
     }
@@ -41,7 +41,7 @@ public class astroidspawn : MonoBehaviour
     {
         yield return new WaitForSeconds(bouramaketime);
 
-        otherbool = true;
+        canspawn = true;
     }
     void creat()
     {
